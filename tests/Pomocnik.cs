@@ -68,6 +68,7 @@ namespace Testy
 
 		public Okno()
 		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
 			Form = new frmMain(new ADODB.ConnectionClass { ConnectionString = Baza.PolaczenieOleDb }, "ADMIN");
 			typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegat<EventHandler>("FrmMainLoad"));
 

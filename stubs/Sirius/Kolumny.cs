@@ -44,8 +44,7 @@ namespace Sirius
 			if (string.IsNullOrEmpty(m_Siatka.RegisterPrefsPath) || string.IsNullOrEmpty(MappingName))
 				return;
 
-			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(m_Siatka.RegisterPrefsPath))
-				rk.SetValue(MappingName, Width);
+			Registry.CurrentUser.CreateSubKey(m_Siatka.RegisterPrefsPath).SetValue(MappingName, Width);
 		}
 
 		/// <summary>
