@@ -69,17 +69,16 @@ namespace Testy
 
 			using (Okno okno = new Okno())
 			{
-				ToolStripComboBox typ = okno.Pole<ToolStripComboBox>("tcmbTyp");
-				typ.SelectedIndex = 1;
+				okno.Wybierz("tcmbTyp", 1);
 				Assert.Equal(new[] { "FS 1" }, okno.Numery);
-				typ.SelectedIndex = 2;
+				okno.Wybierz("tcmbTyp", 2);
 				Assert.Equal(new[] { "PA 1" }, okno.Numery);
-				typ.SelectedIndex = 0;
-				okno.Pole<ToolStripComboBox>("tcmbMagazyny").SelectedIndex = 1;
+				okno.Wybierz("tcmbTyp", 0);
+				okno.Wybierz("tcmbMagazyny", 1);
 				Assert.Equal(new[] { "FS 1", "RA 1" }, okno.Numery);
 				Assert.Equal("40,00", okno.Pole<Label>("lRazem").Text);
 
-				typ.SelectedIndex = 2;
+				okno.Wybierz("tcmbTyp", 2);
 				Assert.Empty(okno.Numery);
 				Assert.False(okno.Pole<Panel>("panelRazem").Visible);
 			}
@@ -137,7 +136,7 @@ namespace Testy
 
 			using (Okno okno = new Okno())
 			{
-				okno.Pole<ToolStripComboBox>("tcmbOkres").SelectedIndex = 9;
+				okno.Wybierz("tcmbOkres", 9);
 				okno.Kliknij("MnKopiujClick");
 
 				string[] linie = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);

@@ -37,25 +37,25 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// Pusta baza z firmą (NIP), magazynami 1 i 2 i kontrahentem "Jan Kowalski" (adrh_Id 1)
+		/// Pusta baza z firmą (NIP), magazynami 1 i 2 i kontrahentami "Jan Kowalski" (adrh_Id 1) i "Anna Nowak" (2)
 		/// </summary>
 		public static void Wyczysc(string nip = "123-456-32-18")
 		{
 			Sql("DELETE FROM dok__Dokument; DELETE FROM adr__Ewid; DELETE FROM adr_Historia; DELETE FROM sl_FormaPlatnosci; DELETE FROM sl_Magazyn; DELETE FROM pd_Uzytkownik");
 			Sql("INSERT INTO adr__Ewid (adr_IdObiektu, adr_TypAdresu, adr_Nazwa, adr_NIP) VALUES (1, 8, 'Firma', @p0)", nip);
 			Sql("INSERT INTO sl_Magazyn VALUES (1, 'MAG', 'Magazyn główny'), (2, 'SKL', 'Sklep')");
-			Sql("INSERT INTO adr_Historia VALUES (1, 'Jan Kowalski')");
+			Sql("INSERT INTO adr_Historia VALUES (1, 'Jan Kowalski'), (2, 'Anna Nowak')");
 		}
 
 		/// <summary>
 		/// Dokument; wartość brutto to suma kwot, chyba że podano inną
 		/// </summary>
 		public static void Dokument(int id, string numer, DateTime data, decimal gotowka = 0, decimal karta = 0, decimal kredyt = 0,
-			decimal przelew = 0, decimal doZaplaty = 0, int typ = 21, int podtyp = 0, int magazyn = 1, decimal? brutto = null, int kartaId = 0)
+			decimal przelew = 0, decimal doZaplaty = 0, int typ = 21, int podtyp = 0, int magazyn = 1, decimal? brutto = null, int kartaId = 0, int platnik = 1)
 		{
 			decimal wartosc = brutto ?? gotowka + karta + kredyt + przelew + doZaplaty;
-			Sql("INSERT INTO dok__Dokument VALUES (@p0, @p1, @p2, @p0, @p3, @p4, @p5, 1, @p6, @p6, @p7, @p8, @p9, @p10, @p11, @p12, NULL)",
-				id, typ, podtyp, numer, data, magazyn, wartosc, gotowka, karta, kredyt, przelew, doZaplaty, kartaId);
+			Sql("INSERT INTO dok__Dokument VALUES (@p0, @p1, @p2, @p0, @p3, @p4, @p5, @p13, @p6, @p6, @p7, @p8, @p9, @p10, @p11, @p12, NULL)",
+				id, typ, podtyp, numer, data, magazyn, wartosc, gotowka, karta, kredyt, przelew, doZaplaty, kartaId, platnik);
 		}
 	}
 
@@ -126,6 +126,14 @@ namespace Testy
 			return typeof(frmMain).GetMethod(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, parametry);
 		}
 
+		/// <summary>
+		/// Wybór użytkownika w liście paska narzędzi (przez jej ComboBox, jak kliknięcie)
+		/// </summary>
+		public void Wybierz(string lista, int indeks)
+		{
+			Pole<ToolStripComboBox>(lista).ComboBox.SelectedIndex = indeks;
+		}
+
 		public void Kliknij(string metoda)
 		{
 			Wywolaj(metoda, null, EventArgs.Empty);
@@ -149,7 +157,7 @@ namespace Testy
 	static class Dialog
 	{
 		/// <summary>
-		/// Gdy pojawi się nowe okno typu T, wykonuje na nim akcję i zamyka je z wynikiem (OK: przyciskiem akceptacji)
+		/// Gdy pojawi się okno modalne typu T, wykonuje na nim akcję i zamyka je z wynikiem (OK: przyciskiem akceptacji)
 		/// </summary>
 		public static void Odpowiedz<T>(Action<T> akcja = null, DialogResult wynik = DialogResult.OK) where T : Form
 		{
