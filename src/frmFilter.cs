@@ -60,6 +60,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis1
 			// 
+			this.lOpis1.AutoSize = true;
 			this.lOpis1.Location = new System.Drawing.Point(12, 15);
 			this.lOpis1.Name = "lOpis1";
 			this.lOpis1.Size = new System.Drawing.Size(110, 13);
@@ -74,6 +75,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis2
 			// 
+			this.lOpis2.AutoSize = true;
 			this.lOpis2.Location = new System.Drawing.Point(12, 41);
 			this.lOpis2.Name = "lOpis2";
 			this.lOpis2.Size = new System.Drawing.Size(110, 13);
@@ -88,6 +90,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis3
 			// 
+			this.lOpis3.AutoSize = true;
 			this.lOpis3.Location = new System.Drawing.Point(12, 67);
 			this.lOpis3.Name = "lOpis3";
 			this.lOpis3.Size = new System.Drawing.Size(110, 13);
@@ -105,6 +108,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis4
 			// 
+			this.lOpis4.AutoSize = true;
 			this.lOpis4.Location = new System.Drawing.Point(12, 93);
 			this.lOpis4.Name = "lOpis4";
 			this.lOpis4.Size = new System.Drawing.Size(110, 13);
@@ -122,6 +126,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis5
 			// 
+			this.lOpis5.AutoSize = true;
 			this.lOpis5.Location = new System.Drawing.Point(12, 119);
 			this.lOpis5.Name = "lOpis5";
 			this.lOpis5.Size = new System.Drawing.Size(110, 13);
@@ -136,6 +141,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis6
 			// 
+			this.lOpis6.AutoSize = true;
 			this.lOpis6.Location = new System.Drawing.Point(12, 145);
 			this.lOpis6.Name = "lOpis6";
 			this.lOpis6.Size = new System.Drawing.Size(110, 13);
@@ -165,6 +171,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis7
 			// 
+			this.lOpis7.AutoSize = true;
 			this.lOpis7.Location = new System.Drawing.Point(12, 171);
 			this.lOpis7.Name = "lOpis7";
 			this.lOpis7.Size = new System.Drawing.Size(110, 13);
@@ -179,6 +186,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOpis8
 			// 
+			this.lOpis8.AutoSize = true;
 			this.lOpis8.Location = new System.Drawing.Point(12, 197);
 			this.lOpis8.Name = "lOpis8";
 			this.lOpis8.Size = new System.Drawing.Size(110, 13);

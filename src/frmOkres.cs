@@ -38,6 +38,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lOd
 			// 
+			this.lOd.AutoSize = true;
 			this.lOd.Location = new System.Drawing.Point(12, 15);
 			this.lOd.Name = "lOd";
 			this.lOd.Size = new System.Drawing.Size(60, 13);
@@ -45,6 +46,7 @@ namespace SprzedazWgFormPlatnosci
 			// 
 			// lDo
 			// 
+			this.lDo.AutoSize = true;
 			this.lDo.Location = new System.Drawing.Point(12, 41);
 			this.lDo.Name = "lDo";
 			this.lDo.Size = new System.Drawing.Size(60, 13);
