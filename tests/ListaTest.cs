@@ -47,7 +47,8 @@ namespace Testy
 				Assert.Equal("100,00", okno.Pole<Label>("lPrzelew").Text);
 				Assert.Equal("2,00", okno.Pole<Label>("lKredytKupiecki").Text);
 				Assert.Equal("190,00", okno.Pole<Label>("lRazem").Text);
-				Assert.Equal("PolCard (25,00);eCard (30,00)", okno.Pole<Label>("lKartyInfo").Text);
+				// Kolejność operatorów to kolejność wierszy z bazy (zapytanie nie ma ORDER BY)
+				Assert.Equal(new[] { "PolCard (25,00)", "eCard (30,00)" }, okno.Pole<Label>("lKartyInfo").Text.Split(';').OrderBy(t => t, StringComparer.Ordinal));
 				Assert.True(okno.Pole<Panel>("panelRazem").Visible);
 
 				string dzis = DateTime.Today.ToString("dd-MM-yyyy");
