@@ -100,6 +100,19 @@ namespace Testy
 
 				okno.Kliknij("MnDeleteFilterClick");
 				Assert.Equal(wszystkie, okno.Numery);
+
+				// Po filtrze bez wierszy siatka znów pokazuje wszystkie (Usuń filtr i Anuluj)
+				Dialog.Odpowiedz<frmFilter>(f => f.Controls["txtKontrahent"].Text = "nikt taki");
+				okno.Kliknij("MnFilterClick");
+				Assert.Equal(0, okno.Siatka.VisibleRowCount);
+				okno.Kliknij("MnDeleteFilterClick");
+				Assert.Equal(9, okno.Siatka.VisibleRowCount);
+
+				Dialog.Odpowiedz<frmFilter>(f => f.Controls["txtKontrahent"].Text = "nikt taki");
+				okno.Kliknij("MnFilterClick");
+				Dialog.Odpowiedz<frmFilter>(null, DialogResult.Cancel);
+				okno.Kliknij("MnFilterClick");
+				Assert.Equal(9, okno.Siatka.VisibleRowCount);
 			}
 		}
 	}

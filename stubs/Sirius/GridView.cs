@@ -1,6 +1,7 @@
 // Stand-in for the grid library Sirius: a DataGrid bound to a DataView, sorted by the column whose
 // header was clicked (or chosen by the program), keeping each column's width in the registry.
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
@@ -36,6 +37,28 @@ namespace Sirius
 		/// </summary>
 		public event EventHandler SortChanged;
 
+		// Liczba wierszy widoku przy ostatniej zmianie
+		private int m_nWierszy = 0;
+
+		/// <summary>
+		/// Źródło danych; zmiany DataView siatka słyszy przed zarządcą listy DataGrid
+		/// </summary>
+		public new object DataSource
+		{
+			get { return base.DataSource; }
+			set
+			{
+				if (dataView != null)
+					dataView.ListChanged -= PrzedZmianaWidoku;
+				if (value is DataView)
+				{
+					((DataView)value).ListChanged += PrzedZmianaWidoku;
+					m_nWierszy = ((DataView)value).Count;
+				}
+				base.DataSource = value;
+			}
+		}
+
 		/// <summary>
 		/// Wysokość wiersza
 		/// </summary>
@@ -59,6 +82,21 @@ namespace Sirius
 		{
 			foreach (DataGridTableStyle style in TableStyles)
 				style.PreferredRowHeight = PreferredRowHeight;
+		}
+
+		// DataGrid z Mono przechodzi do pierwszego wiersza, zanim utworzy wiersze: gdy widok bez
+		// wierszy znów je ma, rzuca tam wyjątek (DataView go połyka) i siatka zostaje pusta.
+		// Związana na nowo, najpierw tworzy wiersze.
+		private void PrzedZmianaWidoku(object sender, ListChangedEventArgs e)
+		{
+			DataView dv = dataView;
+
+			if (m_nWierszy == 0 && dv.Count > 0)
+			{
+				base.DataSource = null;
+				base.DataSource = dv;
+			}
+			m_nWierszy = dv.Count;
 		}
 
 		protected override void OnDataSourceChanged(EventArgs e)
