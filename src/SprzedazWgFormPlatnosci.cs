@@ -29,6 +29,7 @@ namespace SprzedazWgFormPlatnosci
 
             // ShowDialog blocks; Wykonaj returns only after the window closes.
             f.ShowDialog();
+            f.Dispose();
         }
     }
 }

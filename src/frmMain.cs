@@ -1009,6 +1009,7 @@ namespace SprzedazWgFormPlatnosci
 					if (int.TryParse(value.ToString(),out nValue))
 						this.Height=nValue;
 				}
+				rk.Close();
 			}
 			catch(Exception exc)
 			{
@@ -1098,6 +1099,7 @@ namespace SprzedazWgFormPlatnosci
 			if (m_Filter != null)
 			{
 				m_Filter.Close();
+				m_Filter.Dispose();
 				// Dropping the dialog discards its criteria. The next filter dialog starts empty,
 				// and Filtruj falls back to the base filter.
 				m_Filter=null;
@@ -1165,10 +1167,9 @@ namespace SprzedazWgFormPlatnosci
 					break;
 				case 1: //bieżący tydzień
 					// The week runs from Sunday, since Sunday is 0 in DayOfWeek. On a Wednesday
-					// (3) the range is 3 days back to 4 days ahead, and it ends on the next
-					// Sunday.
+					// (3) the range is 3 days back to 3 days ahead, and it ends on Saturday.
 					m_dtDateFrom = DateTime.Today.AddDays(-1 * Convert.ToInt32(DateTime.Today.DayOfWeek));
-					m_dtDateTo = DateTime.Today.AddDays(7 - Convert.ToInt32(DateTime.Today.DayOfWeek));
+					m_dtDateTo = DateTime.Today.AddDays(6 - Convert.ToInt32(DateTime.Today.DayOfWeek));
 					break;
 				case 2: //bieżący miesiąc
 					// Moves back to day 1 of the month. Example: on the 17th of a 30-day month the
@@ -1756,6 +1757,7 @@ namespace SprzedazWgFormPlatnosci
 			// px becomes 16 per line. A stored RowHeight replaces it.
 			nWidth=(int)(this.Font.GetHeight() * 1.25) * gv.RowLines;
 			int.TryParse(rk.GetValue("RowHeight",nWidth).ToString(),out nWidth);
+			rk.Close();
 			gv.RowHeight=nWidth;
 			
 			// Formatowanie stylu
@@ -1916,6 +1918,7 @@ namespace SprzedazWgFormPlatnosci
 						rk.SetValue("Width",this.Width);
 						rk.SetValue("Height",this.Height);
 					}
+					rk.Close();
 				}
 			}
 			
@@ -1928,6 +1931,7 @@ namespace SprzedazWgFormPlatnosci
 			{
 				// Row height is saved in every window state.
 				rk.SetValue("RowHeight",myResultGrid.RowHeight);
+				rk.Close();
 			}
 		}// WriteToRegistry
 

@@ -19,10 +19,16 @@ namespace Testy
 			Baza.Dokument(3, "PA 3", DateTime.Today.AddDays(-8), gotowka: 3);
 			Baza.Dokument(4, "PA 4", new DateTime(2025, 2, 28), gotowka: 4);
 			Baza.Dokument(5, "PA 5", new DateTime(2025, 3, 1), gotowka: 5);
+			DateTime niedziela = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
+			Baza.Dokument(6, "PA 6", niedziela.AddDays(7), gotowka: 6);
 
 			using (Okno okno = new Okno())
 			{
 				ToolStripStatusLabel opis = okno.Pole<ToolStripStatusLabel>("lOkres");
+
+				okno.Wybierz("tcmbOkres", 1);
+				Assert.Equal(new[] { "PA 1" }, okno.Numery);
+				Assert.Equal("Dokumenty wystawione w okresie od " + niedziela.ToString("dd-MM-yyyy") + " do " + niedziela.AddDays(6).ToString("dd-MM-yyyy"), opis.Text);
 
 				okno.Wybierz("tcmbOkres", 5);
 				Assert.Equal(new[] { "PA 1", "PA 2" }, okno.Numery);
@@ -39,7 +45,7 @@ namespace Testy
 				Assert.Equal(new[] { "PA 4" }, okno.Numery);
 
 				okno.Wybierz("tcmbOkres", 9);
-				Assert.Equal(new[] { "PA 1", "PA 2", "PA 3", "PA 4", "PA 5" }, okno.Numery);
+				Assert.Equal(new[] { "PA 1", "PA 2", "PA 3", "PA 4", "PA 5", "PA 6" }, okno.Numery);
 				Assert.Equal("", opis.Text);
 			}
 		}
