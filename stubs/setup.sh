@@ -12,6 +12,8 @@ fi
 
 # PostgreSQL
 if ! pg_lsclusters -h | grep -q online; then
+	# a socket lock left by a server that no longer answers stops the start while its PID is still taken
+	pg_isready -q || rm -f /var/run/postgresql/.s.PGSQL.*.lock
 	pg_ctlcluster "$(pg_lsclusters -h | head -1 | awk '{print $1}')" main start
 fi
 if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname='firma'\"" | grep -q 1; then
@@ -23,7 +25,7 @@ if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='firma'
 fi
 
 # CUPS z drukarką PDF (pliki trafiają do ~/PDF)
-if ! pgrep -x cupsd >/dev/null; then
+if ! LC_ALL=C lpstat -r | grep -q 'is running'; then
 	/usr/sbin/cupsd
 	sleep 2
 fi
