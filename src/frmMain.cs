@@ -2083,10 +2083,7 @@ namespace SprzedazWgFormPlatnosci
 			{
 				System.Resources.ResourceManager myResourceManager = new System.Resources.ResourceManager("SprzedazWgFormPlatnosci.myResource", this.GetType().Assembly);
 				
-				string reduuu = string.Empty;
-				reduuu = System.Text.Encoding.UTF8.GetString((byte[])myResourceManager.GetObject("report"));
-
-				_rdlViewer.SourceRdl = reduuu;
+				_rdlViewer.SourceRdl = System.Text.Encoding.UTF8.GetString((byte[])myResourceManager.GetObject("report"));
 
 				lWait.Visible=false;
 				this.Refresh();
@@ -2111,14 +2108,14 @@ namespace SprzedazWgFormPlatnosci
 				pd.PrinterSettings.MinimumPage = 1;
 				pd.DefaultPageSettings.Landscape = _rdlViewer.PageWidth > _rdlViewer.PageHeight;
 
-				using (PrintDialog dlgPrintFilter = new PrintDialog())
+				using (PrintDialog dlgPrint = new PrintDialog())
 				{
-					dlgPrintFilter.Document = pd;
-					dlgPrintFilter.AllowSelection = true;
-					dlgPrintFilter.AllowSomePages = true;
+					dlgPrint.Document = pd;
+					dlgPrint.AllowSelection = true;
+					dlgPrint.AllowSomePages = true;
 
 					
-					if (dlgPrintFilter.ShowDialog() == DialogResult.OK)
+					if (dlgPrint.ShowDialog() == DialogResult.OK)
 					{
 						try
 						{
@@ -2146,8 +2143,8 @@ namespace SprzedazWgFormPlatnosci
 
 		private void SetRazem()
 		{
-			List<string> najKarty = new List<string>();
-			List<decimal> najKartySuma = new List<decimal>();
+			List<string> obslugiKart = new List<string>();
+			List<decimal> obslugiKartSumy = new List<decimal>();
 			
 			decimal gotowka = 0;
 			decimal karta = 0;
@@ -2174,15 +2171,15 @@ namespace SprzedazWgFormPlatnosci
 				{
 					// Totals are grouped by exact service name. Names are listed in order of first
 					// appearance, separated by ";", e.g. "X (120.00);Y (30.00)".
-					int index = najKarty.FindIndex((nazwa) => { return nazwa == obsluga; });
+					int index = obslugiKart.FindIndex((nazwa) => { return nazwa == obsluga; });
 					if (index < 0)
 					{
-						najKarty.Add(obsluga);
-						najKartySuma.Add(d);
+						obslugiKart.Add(obsluga);
+						obslugiKartSumy.Add(d);
 					}
 					else
 					{
-						najKartySuma[index] += d;
+						obslugiKartSumy[index] += d;
 					}
 				}
 				d = 0;
@@ -2206,11 +2203,11 @@ namespace SprzedazWgFormPlatnosci
 			lRazem.Text = razem.ToString("0.00");
 
 			string kartyText = string.Empty;
-			for (int i = 0; i < najKarty.Count; i++)
+			for (int i = 0; i < obslugiKart.Count; i++)
 			{
 				if (!string.IsNullOrEmpty(kartyText))
 					kartyText += ";";
-				kartyText += string.Format("{0} ({1})", najKarty[i], najKartySuma[i].ToString("0.00"));
+				kartyText += string.Format("{0} ({1})", obslugiKart[i], obslugiKartSumy[i].ToString("0.00"));
 			}
 			lKartyInfo.Text = kartyText;
 		}
