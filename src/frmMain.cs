@@ -782,7 +782,7 @@ namespace SprzedazWgFormPlatnosci
 			try
 			{
                 ////tutaj zmienić jezyk - tak jak w symfonii
-                string connectionString = ((ADODB._Connection)connection).ConnectionString;
+                string connectionString = connection.ConnectionString;
                 if (!connectionString[connectionString.Length - 1].Equals(';'))
                     connectionString += ";";
 				connectionString = connectionString + "Connection Timeout=100;Current Language=Polish;";
@@ -1899,7 +1899,7 @@ namespace SprzedazWgFormPlatnosci
 			string strSubKey = "";
 
 			// A minimized window is not saved, so the next start does not open at minimized size.
-			// Position and size are saved only in the Normal state (0).
+			// Position and size are saved only in the Normal state.
 			if (this.WindowState != FormWindowState.Minimized)
 			{
 				strSubKey=AppRegistryKey + @"\Lista";
@@ -1911,7 +1911,7 @@ namespace SprzedazWgFormPlatnosci
 				{
 					rk.SetValue("State",(int)this.WindowState);
 	
-					if ((int)this.WindowState == 0)
+					if (this.WindowState == FormWindowState.Normal)
 					{
 						rk.SetValue("X",this.Left);
 						rk.SetValue("Y",this.Top);
@@ -2062,7 +2062,7 @@ namespace SprzedazWgFormPlatnosci
 			tabela.BeginLoadData();
     	    for (int i = 0; i < dv.Count; i++)
             {
-	            	object[] wiersz = new object[12];
+	            	object[] wiersz = new object[tabela.Columns.Count];
     				wiersz[0] = dv[i]["w_Numer"];
 					wiersz[1] = dv[i]["w_Data"];
 					wiersz[2] = dv[i]["w_Kontrahent"];
