@@ -12,7 +12,7 @@ namespace Testy
 	public class ListaTest
 	{
 		/// <summary>
-		/// J3, J4: dzisiejsze dokumenty sprzedaży z formami płatności, znak zwrotów i sumy
+		/// Dzisiejsze dokumenty sprzedaży z formami płatności, znak zwrotów i sumy
 		/// </summary>
 		[Fact]
 		public void ListaPokazujeDzisiejszeDokumentySprzedazyZSumami()
@@ -58,7 +58,7 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// J6, J7: wybór typu dokumentu i magazynu wczytuje tylko te dokumenty; bez wierszy sumy znikają
+		/// Wybór typu dokumentu i magazynu wczytuje tylko te dokumenty; bez wierszy sumy znikają
 		/// </summary>
 		[Fact]
 		public void TypIMagazynZawezajaListe()
@@ -86,7 +86,7 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// J9: sortowanie z menu, kierunek i kliknięcie w nagłówek kolumny; zaznaczenia menu nadążają
+		/// Sortowanie z menu, kierunek i kliknięcie w nagłówek kolumny; zaznaczenia menu nadążają
 		/// </summary>
 		[Fact]
 		public void SortowanieZMenuINaglowkaKolumny()
@@ -127,7 +127,7 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// J10: kopia do schowka: nagłówki kolumn i wiersze rozdzielone tabulatorem, bez w_Id i w_Nr
+		/// Kopia do schowka: nagłówki kolumn i wiersze rozdzielone tabulatorem, bez w_Id i w_Nr
 		/// </summary>
 		[Fact]
 		public void KopiujDoSchowka()
@@ -148,7 +148,7 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// J12, J13: Zakończ zamyka okno, a zamknięcie zapisuje położenie okna i szerokości kolumn,
+		/// Zakończ zamyka okno, a zamknięcie zapisuje położenie okna i szerokości kolumn,
 		/// które FormatujSiatke wczytuje przy następnym otwarciu
 		/// </summary>
 		[Fact]

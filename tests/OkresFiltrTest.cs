@@ -8,7 +8,7 @@ namespace Testy
 	public class OkresFiltrTest
 	{
 		/// <summary>
-		/// J5: okres z listy, dowolny miesiąc przez frmOkres, anulowanie i okres nieokreślony
+		/// Okres z listy, dowolny miesiąc przez frmOkres, anulowanie i okres nieokreślony
 		/// </summary>
 		[Fact]
 		public void OkresWybieraDokumentyZDat()
@@ -51,7 +51,7 @@ namespace Testy
 		}
 
 		/// <summary>
-		/// J8: filtr stosuje każde kryterium, a sumy idą za nim; Anuluj i "Usuń filtr" go zdejmują;
+		/// Filtr stosuje każde kryterium, a sumy idą za nim; Anuluj i "Usuń filtr" go zdejmują;
 		/// wartość brutto, która nie jest liczbą, jest pomijana
 		/// </summary>
 		[Fact]

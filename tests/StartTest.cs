@@ -6,7 +6,7 @@ namespace Testy
 	public class StartTest
 	{
 		/// <summary>
-		/// J1, J2: program główny uruchamia zestawienie, a kontrola licencji odmawia firmie z bazy
+		/// Program główny uruchamia zestawienie, a kontrola licencji odmawia firmie z bazy
 		/// </summary>
 		[Fact]
 		public void WykonajOdmawiaFirmieZNumeremNIPZBazy()

@@ -14,7 +14,7 @@ namespace Testy
 	public class WydrukTest
 	{
 		/// <summary>
-		/// J11: wydruk dostaje wyświetlane wiersze w wyświetlanej kolejności z parametrami okresu
+		/// Wydruk dostaje wyświetlane wiersze w wyświetlanej kolejności z parametrami okresu
 		/// i magazynu i trafia na drukarkę (PDF); bez wierszy nic się nie dzieje
 		/// </summary>
 		[Fact]
